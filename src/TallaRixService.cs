@@ -26,7 +26,8 @@ namespace TallaRix
 		#region " Constructors "
 		public TallaRixService()
 		{
-			var myDocuments = Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments));
+			var myDocuments = Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments))
+				?? Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify);
 
 			dataPath = Path.Combine(myDocuments, @"Sytatix", @"Sytatix Printer v4");
 			SettingsFilePath = Path.Combine(dataPath, dataFileName);
