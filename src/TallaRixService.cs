@@ -54,7 +54,8 @@ namespace TallaRix
 
 		public void Save(TallaRixModel data)
 		{
-
+			// Encode a copy, so the caller's model keeps its plain key.
+			data = new TallaRixModel { IntegrationKey = data.IntegrationKey, ServerName = data.ServerName, ServerUrl = data.ServerUrl };
 			data.IntegrationKey = Encryptor.Encrypt(data.IntegrationKey ?? string.Empty);
 			data.ServerName = data.ServerName ?? string.Empty;
 			data.ServerUrl = data.ServerUrl ?? string.Empty;

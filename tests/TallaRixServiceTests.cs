@@ -31,7 +31,10 @@ namespace TallaRix.Tests
 		[Fact]
 		public void SaveThenGetReturnsWhatWasSaved()
 		{
-			new TallaRixService().Save(new TallaRixModel { IntegrationKey = "secret", ServerName = "host", ServerUrl = "up" });
+			// The same model saved twice keeps its plain key.
+			var saved = new TallaRixModel { IntegrationKey = "secret", ServerName = "host", ServerUrl = "up" };
+			new TallaRixService().Save(saved);
+			new TallaRixService().Save(saved);
 			var model = new TallaRixService().Get();
 
 			Assert.Equal(("secret", "host", "up"), (model.IntegrationKey, model.ServerName, model.ServerUrl));
