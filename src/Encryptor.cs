@@ -1,13 +1,12 @@
-using System.Linq;
 using System.Text;
 
 namespace TallaRix
 {
-    static class Encryptor
+	static class Encryptor
 	{
 		private static string key = "ENCRYPTION_KEY_PLACEHOLDER";
 
-		  public static string Encrypt(string msg)
+		public static string Encrypt(string msg)
 		{
 			StringBuilder sb = new StringBuilder();
 
