@@ -26,10 +26,10 @@ namespace TallaRix
 		#region " Constructors "
 		public TallaRixService()
 		{
-			var myDocuments = Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments))
+			var baseFolder = Path.GetDirectoryName(Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments))
 				?? Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify);
 
-			dataPath = Path.Combine(myDocuments, @"Sytatix", @"Sytatix Printer v4");
+			dataPath = Path.Combine(baseFolder, @"Sytatix", @"Sytatix Printer v4");
 			SettingsFilePath = Path.Combine(dataPath, dataFileName);
 		}
 		#endregion
